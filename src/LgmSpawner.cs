@@ -1,0 +1,95 @@
+using System;
+using System.Collections;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class LgmSpawner : MonoBehaviour
+{
+    public GameObject lgm;
+    public bool isSlowMo;
+    public Sprite[] sprites;
+    public Sprite[] levelSprites;
+    public bool isInverse;
+
+    private Hashtable spriteTable= new Hashtable();
+    private Hashtable levelSpriteTable= new Hashtable();
+    private int lgmHits;
+    private float lgmBackSlideSpeed;
+
+    public virtual void Start ()
+    {
+        // Initialize spriteTable containing all the default LGMs animations
+        Sprite[] spriteArray= ((Sprite[]) (sprites));
+        int i= 0;
+        for (i = 0; i < spriteArray.Length; ++i) {
+            // Sprites are keyed by name; Hashtable.Add throws on a duplicate name.
+            spriteTable.Add(((UnityEngine.Object) spriteArray[i]).name, spriteArray[i]);
+        }
+        // Initialize levelSpriteTable to store the sprites of the special LGMs that come from the closet
+        Sprite[] levelSpriteArray= ((Sprite[]) (levelSprites));
+        int j= 0;
+        for (j = 0; j < levelSpriteArray.Length; ++j) {
+            levelSpriteTable.Add(((UnityEngine.Object) levelSpriteArray[j]).name, levelSpriteArray[j]);
+        }
+        // The first LGM appears 2 seconds after Start.
+        Invoke("respawn", 2f);
+        LevelSettings gamePlay= (LevelSettings) GameObject.Find("GamePlay").GetComponent(typeof(LevelSettings)) as LevelSettings;
+        this.lgmHits= gamePlay.lgmHits;
+        this.lgmBackSlideSpeed= gamePlay.lgmBackSlideSpeed;
+    }
+
+    public virtual void Update ()
+    {
+    }
+
+    public virtual void respawn ()
+    {
+        GameObject newLGM= (GameObject) GameObject.Instantiate(lgm, gameObject.transform.position, Quaternion.identity);
+        //If LGM sprites are replaced by the Level specific ones ("levelSprites")
+        if (((Array) levelSprites).Length > 0) {
+            Sprite[] sprites1= (((LGM) newLGM.GetComponent(typeof(LGM))) as LGM).sprites;
+            int i1= 0;
+            for (i1 = 0; i1 < sprites1.Length; ++i1) {
+                // Each sprite is swapped for the level sprite of the same name, so levelSprites
+                // must contain every name used by the prefab; a missing name yields null.
+                sprites1[i1]= ((Sprite) (levelSpriteTable[((UnityEngine.Object) sprites1[i1]).name]));
+            }
+        }
+        //If "isInverse" is true, the LGM animations switch to a Burning LGM, and burn it in 2 seconds
+        if (isInverse) {
+            Sprite[] sprites= (((LGM) newLGM.GetComponent(typeof(LGM))) as LGM).sprites;
+            int i= 0;
+            for (i = 0; i < sprites.Length; ++i) {
+                // The prefab sprite array is changed directly; whether this touches only the new
+                // LGM depends on Unity copying arrays on instantiate.
+                sprites[i]= ((Sprite) (spriteTable[((UnityEngine.Object) sprites[i]).name]));
+            }
+            (((LGM) newLGM.GetComponent(typeof(LGM))) as LGM).isNuked= true;
+        }
+        //Pass LGM hits & LGM backslide speed configured on the Level settings
+        (((LGM) newLGM.GetComponent(typeof(LGM))) as LGM).hits= this.lgmHits;
+        (((LGM) newLGM.GetComponent(typeof(LGM))) as LGM).backSlideSpeed= this.lgmBackSlideSpeed;
+        newLGM.transform.parent= transform;
+        newLGM.SetActive(true);
+        if (isInverse) {
+            ((LGM) newLGM.GetComponent(typeof(LGM))).BurnInSeconds(2f);
+        }
+        // After the first, LGMs spawn at random gaps of 0.5 to 2 seconds.
+        Invoke("respawn", UnityEngine.Random.Range(0.5f, 2f));
+    }
+
+    //Slows down LGMs when a baseball is hit
+    public virtual void ActivateSlowMo (float duration)
+    {
+        isSlowMo= true;
+        // Overlapping calls do not extend slow motion; the first scheduled deactivate ends it.
+        Invoke("deActivateSlowMo", duration);
+    }
+
+    private void deActivateSlowMo ()
+    {
+        isSlowMo= false;
+    }
+
+}
