@@ -13,6 +13,7 @@ public class JetPack : MonoBehaviour
     private bool isGrowing;
     private float growSpeed = 0.5f;
     private float scoreSpeed = 100f;
+    private float scoreFraction;
 
     // Use this for initialization
     public virtual void Start () {
@@ -24,7 +25,7 @@ public class JetPack : MonoBehaviour
     public virtual void Update ()
     {
         // While growing, the score stops rising; until the first collision, score rises by
-        // scoreSpeed per second, so about 100 points a second at 60 fps.
+        // scoreSpeed per second, so 100 points a second at any frame rate.
         if (isGrowing) {
             Vector3 localScale= transform.localScale;
             localScale.x= transform.localScale.x + (growSpeed * Time.deltaTime);
@@ -33,9 +34,11 @@ public class JetPack : MonoBehaviour
             localScale.y= transform.localScale.y + (growSpeed * Time.deltaTime);
             transform.localScale= localScale;
         } else {
-            // The cast truncates the sum each frame, so fractional gains below one point per frame
-            // are lost; at 60 fps each frame adds 1.66, counted as 1.
-            Globals.score = (int) (Globals.score + (scoreSpeed * Time.deltaTime));
+            // Whole points are added and the fraction is kept for the next frame; at 60 fps each
+            // frame adds 1.66, counted as 1 or 2.
+            scoreFraction += scoreSpeed * Time.deltaTime;
+            Globals.score += (int) scoreFraction;
+            scoreFraction -= (int) scoreFraction;
         }
     }
 
@@ -66,6 +69,6 @@ public class JetPack : MonoBehaviour
 
     public virtual void Restart ()
     {
-
+        Application.LoadLevel(Application.loadedLevelName);
     }
 }
