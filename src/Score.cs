@@ -115,17 +115,16 @@ public class Score : MonoBehaviour
         {
             // Set increment
             int increment = 1;
-            // In a JetPack level the step is 4, so a gap that is not a multiple of 4 overshoots
-            // and then steps back and forth, e.g. 3 below the target goes to 1 above, then 3 below
-            // again.
+            // In a JetPack level the step is 4, cut short at the target so the count never passes
+            // it.
             if (Application.loadedLevelName.Contains("JetPack")) increment = 4;
             timeCounter = 0;
 
             // Increment score
             if (score_target != score_)
             {
-                if (score_target > score_) score_ += increment;
-                if (score_target < score_) score_ -= increment;
+                if (score_target > score_) score_ += Math.Min(increment, score_target - score_);
+                if (score_target < score_) score_ -= Math.Min(increment, score_ - score_target);
                 displayScore();
             }
         }
