@@ -31,9 +31,8 @@ public class Rodent : MonoBehaviour {
 	// Use this for initialization
 	new public void Start () {
 
-		// Each spawn shifts the shared Squeak pitch by up to 0.3, so the offsets accumulate rather
-		// than varying around a base.
-		GameObject.Find ("Squeak").audio.pitch = GameObject.Find ("Squeak").audio.pitch + Random.Range (-0.3f, 0.3f) ;
+		// Each spawn sets the shared Squeak pitch to the normal pitch plus up to 0.3 either way.
+		GameObject.Find ("Squeak").audio.pitch = 1 + Random.Range (-0.3f, 0.3f) ;
 
 		spriteRenderer = renderer as SpriteRenderer ;
 
