@@ -8,9 +8,6 @@ using UnityEngine;
 /// </summary>
 public static class Scenes
 {
-	/// <summary>The 16 levels in the order LevelSelect.getLevelNumber places them.</summary>
-	public static readonly List<string> levels = new List<string>();
-
 	public static void Register(int testBonusType)
 	{
 		Host.Register("IntroFlapFlap", Intro);
@@ -20,16 +17,19 @@ public static class Scenes
 		Host.Register("LevelSelect", LevelSelect);
 		Host.Register("LevelClear", LevelClear);
 		Host.Register("GameOver", GameOver);
-		levels.Clear();
 		for (int place = 1; place <= 16; place++)
-			levels.Add(place % 4 == 2 ? "JetPack" + (place + 2) / 4 : place % 4 == 0 ? "Bossman" + place / 4 : "Level" + place);
-		for (int i = 0; i < levels.Count; i++)
 		{
-			int place = i + 1;
-			string next = place < levels.Count ? levels[place] : "Completion";
+			int at = place;
+			string next = place < 16 ? LevelName(place + 1) : "Completion";
 			Action<GameObject> play = place % 4 == 2 ? JetPack : place % 4 == 0 ? (Action<GameObject>) Bossman : Level;
-			Host.Register(levels[i], () => play(GamePlay(place, next, testBonusType)));
+			Host.Register(LevelName(place), () => play(GamePlay(at, next, testBonusType)));
 		}
+	}
+
+	// The level at each of the 16 places, as LevelSelect.getLevelNumber places them.
+	static string LevelName(int place)
+	{
+		return place % 4 == 2 ? "JetPack" + (place + 2) / 4 : place % 4 == 0 ? "Bossman" + place / 4 : "Level" + place;
 	}
 
 	// An object at local x, y (and z) under parent, showing a blank sprite when one is named.
@@ -48,12 +48,11 @@ public static class Scenes
 		return made;
 	}
 
-	static Collider2D Box(GameObject target, float width, float height, bool trigger)
+	static void Box(GameObject target, float width, float height, bool trigger)
 	{
 		Collider2D box = target.AddComponent<Collider2D>();
 		box.size = new Vector2(width, height);
 		box.isTrigger = trigger;
-		return box;
 	}
 
 	static void Body(GameObject target, float gravity)
@@ -320,8 +319,9 @@ public static class Scenes
 		for (int i = 1; i <= 3; i++) Make("Scenery" + i, scenery, 0, 0, "Scenery" + i, 5).SetActive(i == 1);
 
 		Overlays();
-		Inverse inverse = GameObject.Find("Main Camera").AddComponent<Inverse>();
-		Inactive(Make("NukeFade", GameObject.Find("Main Camera"), 0, 0, "NukeFade", 1));
+		GameObject camera = GameObject.Find("Main Camera");
+		Inverse inverse = camera.AddComponent<Inverse>();
+		Inactive(Make("NukeFade", camera, 0, 0, "NukeFade", 1));
 		List<Sprite> normal = new List<Sprite>((claws[0].GetComponent(typeof(Claw)) as Claw).sprites);
 		normal.AddRange(squidFrames.sprites);
 		normal.Add(new Sprite("Egg", 1, 1));
