@@ -98,6 +98,11 @@ public class JobTests
 		Assert.NotNull(Play.Find("PauseOverlay"));
 		Play.Run("wait 0.6");
 		Assert.Null(Play.Find("PauseOverlay"));
+		Play.Run("key p", "wait 1");
+		Assert.Equal(0, Time.timeScale);
+		Assert.NotNull(Play.Find("PauseOverlay"));
+		Play.Run("key p", "wait 0.1");
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]

@@ -96,9 +96,9 @@ namespace UnityEngine
 						behaviour.started = true;
 						Call(behaviour, "Start");
 					}
-			foreach (GameObject gameObject in scene.ToArray())
-				foreach (MonoBehaviour behaviour in gameObject.components.OfType<MonoBehaviour>().ToArray())
-					if (gameObject.active && behaviour.enabled && behaviour.started) Call(behaviour, "Update");
+			// Only what was active, enabled and started when the pass began gets an Update.
+			foreach (MonoBehaviour behaviour in scene.Where(o => o.active).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.enabled && b.started).ToArray())
+				if (behaviour.gameObject.active && behaviour.enabled) Call(behaviour, "Update");
 			RunInvocations();
 			StepBodies();
 			SendContacts();
