@@ -151,13 +151,14 @@ public static class Scenes
 	static void LevelSelect()
 	{
 		Camera();
-		Make("LevelStrip", null, 0, 0, "LevelStrip").AddComponent<LevelSelect>();
 		GameObject start = Button("Start", 0, -3), resume = Button("Continue", -2, -3), restart = Button("ReStart", 2, -3), mute = Mute();
 		foreach (GameObject button in new[] { start, resume, restart }) button.AddComponent<IntroButton>();
 		Menu(resume, restart, mute);
 		MenuSelect first = start.AddComponent<MenuSelect>();
 		first.isSelected = true;
 		first.nextMenuItem = first.rightMenuItem = mute.GetComponent(typeof(MenuSelect)) as MenuSelect;
+		// Made after the buttons, so that every MenuSelect has started before LevelSelect hides some.
+		Make("LevelStrip", null, 0, 0, "LevelStrip").AddComponent<LevelSelect>();
 	}
 
 	static void LevelClear()
@@ -165,6 +166,7 @@ public static class Scenes
 		Camera();
 		Make("LevelClearButton", null, 0, 0, "LevelClear").AddComponent<LevelClearButton>();
 		Congrats();
+		Make("Globals", null, 0, 0).AddComponent<Globals>();
 		Score(false, 4.5f);
 	}
 
@@ -177,10 +179,12 @@ public static class Scenes
 		resume.AddComponent<GameOverButton>();
 		Menu(resume, quit);
 		Congrats();
+		Make("Globals", null, 0, 0).AddComponent<Globals>();
 		Score(false, 4.5f);
 		Score(true, 4);
 	}
 
+	// Made before Globals, so that Congrats reads the new-best flag before Globals.Start clears it.
 	static void Congrats()
 	{
 		GameObject congrats = Make("Congrats", null, 0, 2, "Congrats");
@@ -256,7 +260,8 @@ public static class Scenes
 		shield.AddComponent<Animator>();
 		shield.AddComponent<AudioSource>();
 
-		GameObject egg = Make("EggLaying", Make("EggTube", gamePlay, 7.5f, 1.5f, "EggTube"), 0, 1.2f, "Egg");
+		// The tube rests, with its egg at its mouth, where its rise after a lay brings it back.
+		GameObject egg = Make("EggLaying", Make("EggTube", gamePlay, 7.5f, -1.575f, "EggTube"), 0, 1.2f, "Egg");
 		egg.transform.localScale = new Vector3(0.3f, 0.3f, 1);
 		egg.AddComponent<EggLaying>();
 		egg.AddComponent<AudioSource>();
@@ -350,7 +355,9 @@ public static class Scenes
 		GameObject squid = Make("Squid", null, -5, 2, "Squid");
 		squid.AddComponent<JetPack>().gameOverOverlay = overlay;
 		squid.AddComponent<AudioSource>();
-		Body(squid, 1);
+		// Light gravity on a heavy body: a press lifts the squid a few units and it stays on screen.
+		Body(squid, 0.035f);
+		squid.rigidbody2D.mass = 14;
 		Box(squid, 1, 1, false);
 		Tentacles(null, 1, new[] { -6.5f, -5.5f, -4.5f, -3.5f }, false, null, null);
 

@@ -39,6 +39,12 @@ public class JobTests
 		Assert.NotEqual(red, Play.Get<SpriteRenderer>("Controls").color.r);
 		Play.Run("key space", "wait 1.6");
 		Assert.Equal("Controls", Play.Scene);
+		Play.Start("LevelSelect", levelReached: "Level5");
+		Play.Run("touch 1130 10", "wait 1");
+		Assert.Equal("MuteOn", Play.Sprite("MuteButton"));
+		Play.Run("key space", "wait 0.1");
+		Assert.Equal("MuteOff", Play.Sprite("MuteButton"));
+		Assert.Equal("LevelSelect", Play.Scene);
 	}
 
 	[Fact]
@@ -134,6 +140,7 @@ public class JobTests
 		Play.Start("Level1");
 		Globals.lgmMinSpeed = Globals.lgmMaxSpeed = 14;
 		EggPile pile = Play.Get<EggPile>("EggPile");
+		Vector3 tube = Play.Find("EggTube").transform.position, egg = Play.Find("EggLaying").transform.position;
 		Play.Until(() => pile.eggsStolen == 1, 5);
 		Globals.lgmMinSpeed = Globals.lgmMaxSpeed = 2;
 		Globals.score = 190;
@@ -141,6 +148,8 @@ public class JobTests
 		Play.Run("wait 4");
 		Assert.NotNull(Play.Find("Egg1"));
 		Assert.Equal(0, pile.eggsStolen);
+		Assert.Equal(tube.y, Play.Find("EggTube").transform.position.y, 2);
+		Assert.Equal(egg.y, Play.Find("EggLaying").transform.position.y, 2);
 	}
 
 	[Fact]
@@ -182,6 +191,8 @@ public class JobTests
 		Play.Run("wait 0.1");
 		Assert.Equal("LevelClear", Play.Scene);
 		Assert.True(Play.Find("Congrats").renderer.enabled);
+		Play.Run("wait 2");
+		Assert.Equal(300, PlayerPrefs.GetInt("Hi"));
 	}
 
 	[Fact]
@@ -219,7 +230,13 @@ public class JobTests
 		Assert.True(Play.Find("Squid").rigidbody2D.velocity.y > 0);
 		Assert.True(Play.Find("Floor").transform.position.x < 0);
 		Assert.Contains(Play.Find("Floor").GetComponentsInChildren(typeof(Transform)), t => t.name.StartsWith("Stalactite"));
-		Play.Until(() => Play.Find("GameOverOverlay") != null, 10);
+		float peak = 0;
+		Play.Until(() =>
+		{
+			peak = Math.Max(peak, Play.Find("Squid").transform.position.y);
+			return Play.Find("GameOverOverlay") != null;
+		}, 10);
+		Assert.InRange(peak, 2.5f, 5);
 		Assert.InRange(Globals.score, 100 * Time.timeSinceLevelLoad - 3, 100 * Time.timeSinceLevelLoad + 1);
 		Play.Run("wait 0.1");
 		Assert.Null(Play.Find("PauseButton"));

@@ -33,7 +33,7 @@ public class RuleTests
 		laying.LayEgg();
 		laying.LayEgg();
 		Assert.Equal(1, pile.eggsStolen);
-		Play.Run("wait 4.5");
+		Play.Run("wait 3.2");
 		Assert.NotNull(Play.Find("Egg2"));
 		Assert.Null(Play.Find("Egg1"));
 		Play.Run("wait 6");
@@ -247,7 +247,7 @@ public class RuleTests
 		Play.Start("JetPack1");
 		for (int frame = 0; frame < 200; frame++) Host.Frame(0.005f);
 		Assert.InRange(Globals.score, 99, 101);
-		Play.Until(() => Play.Find("GameOverOverlay") != null, 3);
+		Play.Until(() => Play.Find("GameOverOverlay") != null, 6);
 		Play.Run("wait 0.5");
 		string shown = Play.Digits("Score");
 		Play.Run("wait 0.1");

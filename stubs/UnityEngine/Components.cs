@@ -67,11 +67,12 @@ namespace UnityEngine
 	{
 		public Vector2 velocity { get; set; }
 		public float gravityScale { get; set; } = 1;
+		public float mass { get; set; } = 1;
 
-		/// <summary>One fixed step of 0.02 s on a body of mass 1.</summary>
+		/// <summary>One fixed step of 0.02 s on a body of this mass.</summary>
 		public void AddForce(Vector2 force)
 		{
-			velocity = new Vector2(velocity.x + force.x * 0.02f, velocity.y + force.y * 0.02f);
+			velocity = new Vector2(velocity.x + force.x * 0.02f / mass, velocity.y + force.y * 0.02f / mass);
 		}
 	}
 
