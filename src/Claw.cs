@@ -182,7 +182,7 @@ public class Claw : MonoBehaviour
 				RaycastHit2D rayHit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position), Vector2.zero );
 				
 				// Only a hit whose parent is this claw's tentacle counts as a tap on it.
-				if((rayHit && rayHit.transform.parent.gameObject.name == tentacleName))
+				if((rayHit && rayHit.transform.parent != null && rayHit.transform.parent.gameObject.name == tentacleName))
 				{
 					isTapped = true;
 				}

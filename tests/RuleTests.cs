@@ -86,6 +86,9 @@ public class RuleTests
 		Play.Run("touch 280 448", "wait 0.3");
 		Assert.True(Play.Find("Claw1").transform.position.y < 1.5f);
 		Assert.Equal(2f, Play.Find("Claw2").transform.position.y, 3);
+		// A touch on an object with no parent, the mute button, leaves the keys working.
+		Play.Run("touch 1130 10", "key 2", "wait 0.3");
+		Assert.True(Play.Find("Claw2").transform.position.y < 1.5f);
 		Play.Start("JetPack1");
 		Play.Run("touch 900 100", "wait 0.2");
 		Assert.True(Play.Find("Claw4").transform.position.y < -0.2f);
