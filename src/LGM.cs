@@ -194,9 +194,12 @@ public class LGM : MonoBehaviour
     /// </summary>
     public virtual void TakeHit ()
     {
-        //Slide backwards, then proceed to move forwards again
-        this.originalMoveSpeed = moveSpeed;
-        this.originalYPos= transform.position.y;
+        //Slide backwards, then proceed to move forwards again; a hit while still sliding keeps
+        //the speed and height from before the first hit
+        if (moveSpeed > 0) {
+            this.originalMoveSpeed = moveSpeed;
+            this.originalYPos= transform.position.y;
+        }
         moveSpeed= -this.backSlideSpeed;
 		rigidbody2D.AddForce((Vector2) (Vector3.up * jumpForce));
         //Gravity is disabled (0) when it hits the common, non burning LGMs

@@ -125,7 +125,7 @@ public class RuleTests
 	}
 
 	[Fact]
-	public void LgmWithHitsLeftSlidesBackAndComesOnAgain()
+	public void LgmWithHitsLeftSlidesBackAndComesOnAgainEvenWhenHitAgainWhileSliding()
 	{
 		Play.Start("Level9");
 		Globals.lgmMinSpeed = Globals.lgmMaxSpeed = 2;
@@ -134,6 +134,7 @@ public class RuleTests
 		Assert.Equal(1, lgm.hits);
 		Assert.Equal(-3, lgm.moveSpeed);
 		Assert.Equal(0, Globals.score);
+		lgm.TakeHit();
 		Play.Run("wait 0.8");
 		Assert.Equal(2, lgm.moveSpeed);
 		Assert.Equal(-2.5f, lgm.transform.position.y, 3);
