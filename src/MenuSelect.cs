@@ -138,6 +138,8 @@ public class MenuSelect : MonoBehaviour {
 		isSelecting = false ;
 	}
 	public void halfBright() {
+		// An item that never started, such as one hidden before its Start, has no renderer yet.
+		if (spriteRenderer == null) spriteRenderer = renderer as SpriteRenderer ;
 		Color color = spriteRenderer.color ;
 		color.r = 0.5f ;
 		color.g = 0.5f ;

@@ -40,6 +40,8 @@ public class JobTests
 		Play.Run("key space", "wait 1.6");
 		Assert.Equal("Controls", Play.Scene);
 		Play.Start("LevelSelect", levelReached: "Level5");
+		// An item hidden before it started is reset with the rest on a touch.
+		Play.Find("ReStart").SetActive(false);
 		Play.Run("touch 1130 10", "wait 1");
 		Assert.Equal("MuteOn", Play.Sprite("MuteButton"));
 		Play.Run("key space", "wait 0.1");
