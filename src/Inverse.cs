@@ -126,8 +126,10 @@ public class Inverse : MonoBehaviour {
 
 		if (spawner != null) {
 			spawner.isInverse = isNuke;
-			// The next rodent spawn is only scheduled again once the effect ends.
+			// The next rodent spawn is only scheduled again once the effect ends, in place of one
+			// still pending, so that one chain of spawns goes on.
 			if (!isNuke) {
+				spawner.CancelInvoke("Respawn");
 				spawner.SetNextRespawn();
 			}
 		}

@@ -76,6 +76,7 @@ static class Play
 		Start(level, type);
 		Globals.bonusMinTime = Globals.bonusMaxTime = 0.5f;
 		Globals.lgmMinSpeed = Globals.lgmMaxSpeed = 2;
+		Globals.rodentMinTime = Globals.rodentMaxTime = 12;
 		Run("wait 0.6");
 		Run("key " + Get<Bonus>("Bonus(Clone)").tentacle, "wait 1");
 	}

@@ -187,6 +187,8 @@ public class RuleTests
 				Assert.Contains(claw.sprites[0], inverse.sprites);
 				Play.Run("wait 10");
 				Assert.Contains(claw.sprites[0], inverse.normalSprites);
+				Play.Run("wait 1");
+				Assert.Empty(Play.All<Rodent>());
 				break;
 		}
 	}

@@ -112,6 +112,11 @@ namespace UnityEngine
 			invocations.Add(new Invocation { target = target, method = method, due = Time.timeSinceLevelLoad + time, repeat = repeat, order = invocationCount++ });
 		}
 
+		internal static void Cancel(MonoBehaviour target, string method)
+		{
+			invocations.RemoveAll(i => i.target == target && i.method == method);
+		}
+
 		static void RunInvocations()
 		{
 			while (true)

@@ -99,5 +99,10 @@ namespace UnityEngine
 		{
 			Host.Schedule(this, methodName, time, repeatRate);
 		}
+
+		public void CancelInvoke(string methodName)
+		{
+			Host.Cancel(this, methodName);
+		}
 	}
 }
