@@ -15,11 +15,11 @@ public class Flames : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A later call sets the flag again but the earlier timer still clears it, so overlapping
-	/// power-ups end at the first timer.
+	/// A later call replaces the pending timer, so overlapping power-ups end at the last one.
 	/// </summary>
 	public void ActivateFlames(float duration) {
 		isFlames = true;
+		CancelInvoke("deActivateFlames");
 		Invoke("deActivateFlames",duration);
 	}
 

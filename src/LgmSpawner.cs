@@ -83,7 +83,8 @@ public class LgmSpawner : MonoBehaviour
     public virtual void ActivateSlowMo (float duration)
     {
         isSlowMo= true;
-        // Overlapping calls do not extend slow motion; the first scheduled deactivate ends it.
+        // An overlapping call replaces the pending deactivate, so slow motion runs its new duration.
+        CancelInvoke("deActivateSlowMo");
         Invoke("deActivateSlowMo", duration);
     }
 

@@ -47,6 +47,7 @@ public class MainCamera : MonoBehaviour
     public virtual void StartEarthQuake (float duration)
     {
         isEarthQuake= true;
+        CancelInvoke("StopEarthQuake");
         Invoke("StopEarthQuake", duration);
     }
 

@@ -17,11 +17,12 @@ public class MultiClaw : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// A second call before expiry schedules a second deactivation, so the earlier timer can end
-	/// the effect early.
+	/// A second call before expiry replaces the pending deactivation, so the effect runs its full
+	/// new duration.
 	/// </summary>
 	public void ActivateMultiClaw (float duration) {
 		isMultiClaw = true ;
+		CancelInvoke ("deActivateMultiClaw") ;
 		Invoke ("deActivateMultiClaw", duration) ;
 	}
 
