@@ -44,7 +44,7 @@ public class JetPack : MonoBehaviour
 
     public virtual void Boost ()
     {
-        rigidbody2D.AddForce((Vector2) (Vector3.up * boostForce));
+        rigidbody2D.AddForce(Vector3.up * boostForce);
     }
 
     /// <summary>
@@ -58,7 +58,7 @@ public class JetPack : MonoBehaviour
         isGrowing= true;
         Boost();
         //Disable collider to prevent repeated hits
-        (((Collider2D)(collider2D))).enabled= false;
+        collider2D.enabled= false;
         audio.Play();
         if (gameOverOverlay!=null) {
             gameOverOverlay.active= true;

@@ -26,7 +26,7 @@ public class JetPackBgScroll : MonoBehaviour
 		tile1= transform.Find("Tile1").gameObject;
 		tile2= transform.Find("Tile2").gameObject;
 		// Both tiles are assumed to share tile1's width and scale.
-		tileWidth= ((tile1.renderer as SpriteRenderer)).sprite.bounds.size.x * tile1.transform.localScale.x;
+		tileWidth= (tile1.renderer as SpriteRenderer).sprite.bounds.size.x * tile1.transform.localScale.x;
     }
 
     // Update is called once per frame

@@ -48,7 +48,7 @@ public class JetPackScroll : MonoBehaviour
         // Parenting to Floor makes new stalactites move with the scrolling floor.
         newStalactite.transform.parent= floor;
         if (stalactiteSprite!=null) {
-			(((newStalactite.renderer) as SpriteRenderer)).sprite= stalactiteSprite;
+			(newStalactite.renderer as SpriteRenderer).sprite= stalactiteSprite;
         }
     }
 }

@@ -42,7 +42,7 @@ public class LGM : MonoBehaviour
         Vector3 startPosition= transform.position;
         startPosition.x= xStart;
         transform.position= startPosition;
-        moveSpeed = (float) UnityEngine.Random.Range(Globals.lgmMinSpeed, Globals.lgmMaxSpeed);
+        moveSpeed = UnityEngine.Random.Range(Globals.lgmMinSpeed, Globals.lgmMaxSpeed);
         //If it's a nuked LGM, it goes slower
         if (isNuked) {
             // A nuked LGM always ends up slower, overwriting the random speed drawn just before.
@@ -87,13 +87,13 @@ public class LGM : MonoBehaviour
         }
         // During an earthquake, on-screen LGMs jump once; those left of the screen edge keep no
         // jump.
-        if ((((MainCamera) this.camera_.GetComponent(typeof(MainCamera))) as MainCamera).isEarthQuake) {
+        if (((MainCamera) this.camera_.GetComponent(typeof(MainCamera))).isEarthQuake) {
             // Jumps while still on screen during the earthquake
             if (transform.position.x> screenBottomLeft.x) {
                 if (!this.isJumping) {
                     //Apply a force in y-axis & gravity to make it jump
                     this.isJumping= true;
-					this.rigidbody2D.AddForce((Vector2) (Vector3.up * jumpForce));
+					this.rigidbody2D.AddForce(Vector3.up * jumpForce);
                     //Gravity is disabled (0) when it hits the common, non burning LGMs
 					gameObject.rigidbody2D.gravityScale= 1;
                 }
@@ -115,13 +115,13 @@ public class LGM : MonoBehaviour
                 }
 			}
             // Horizontal movement pauses for the whole earthquake and for any jumping LGM.
-            if ((((MainCamera) this.camera_.GetComponent(typeof(MainCamera))) as MainCamera).isEarthQuake || this.isJumping) {
+            if (((MainCamera) this.camera_.GetComponent(typeof(MainCamera))).isEarthQuake || this.isJumping) {
                 return;
             }
             Vector3 position= transform.position;
             // Slow motion scales only forward movement to a fifth; a backslide after a hit, with
             // negative speed, runs at full speed.
-            position.x= (float) (transform.position.x  + (moveSpeed > 0 ? moveSpeed * Time.deltaTime * (!this.lgmSpawner.isSlowMo ? 1 : 0.2f) : moveSpeed * Time.deltaTime));
+            position.x= transform.position.x  + (moveSpeed > 0 ? moveSpeed * Time.deltaTime * (!this.lgmSpawner.isSlowMo ? 1 : 0.2f) : moveSpeed * Time.deltaTime);
             transform.position= position;
             //If LGM has reached the end of the screen, it is destroyed after running in front of the trees.
             if (transform.position.x > rightScreenLimit) {
@@ -201,7 +201,7 @@ public class LGM : MonoBehaviour
             this.originalYPos= transform.position.y;
         }
         moveSpeed= -this.backSlideSpeed;
-		rigidbody2D.AddForce((Vector2) (Vector3.up * jumpForce));
+		rigidbody2D.AddForce(Vector3.up * jumpForce);
         //Gravity is disabled (0) when it hits the common, non burning LGMs
 		gameObject.rigidbody2D.gravityScale= 1;
         //Revert back to regular speed
@@ -212,7 +212,7 @@ public class LGM : MonoBehaviour
     public virtual void RecoverFromHit ()
     {
         //Revert back to regular speed if not offscreen to the left and still moving forwards
-        if ((((MainCamera) this.camera_.GetComponent(typeof(MainCamera))) as MainCamera).isEarthQuake || this.isJumping) {
+        if (((MainCamera) this.camera_.GetComponent(typeof(MainCamera))).isEarthQuake || this.isJumping) {
             return;
         }
 		gameObject.rigidbody2D.gravityScale= 0;
@@ -222,7 +222,7 @@ public class LGM : MonoBehaviour
 		position.y= yPosition;
 		transform.position= position;
 		// Clears the velocity left by the hit force so the restored height holds.
-		rigidbody2D.velocity= (Vector2) Vector3.zero;
+		rigidbody2D.velocity= Vector2.zero;
         //Hide the stars hit effect
         transform.Find("HitHolder").gameObject.active= false;
     }

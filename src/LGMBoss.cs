@@ -37,7 +37,7 @@ public class LGMBoss : MonoBehaviour
         transform.position= startPosition;
         moveSpeed = 10;
         // maxTurns counts the children of TurnColliders; their names must run Turn1 to TurnN.
-        maxTurns= (GameObject.Find("TurnColliders")).transform.childCount;
+        maxTurns= GameObject.Find("TurnColliders").transform.childCount;
     }
 
     // Update is called once per frame
@@ -58,7 +58,7 @@ public class LGMBoss : MonoBehaviour
     public virtual void move ()
     {
         Vector3 position= transform.position;
-        position.x= (float) (transform.position.x + (moveSpeed * Time.deltaTime));
+        position.x= transform.position.x + (moveSpeed * Time.deltaTime);
         transform.position= position;
         // Turns back at x 10 or -10 only when still heading outward, so it cannot flip every frame
         // while past the edge.
@@ -81,7 +81,7 @@ public class LGMBoss : MonoBehaviour
     {
         // Only the next numbered Turn collider counts, so turns happen in order; after the last
         // one the count wraps to Turn1.
-        if (((GameObject) collider.gameObject).name == ("Turn") + ((turnCount + 1))) {
+        if (collider.gameObject.name == "Turn" + (turnCount + 1)) {
             ChangeDirection();
             ++turnCount;
             if (turnCount == this.maxTurns) {
@@ -107,7 +107,7 @@ public class LGMBoss : MonoBehaviour
         // Checks for exactly zero, so hits must keep arriving one at a time.
         if (this.hitPoints == 0) {
             moveSpeed= 0;
-            ((Renderer) this.spriteRenderer).renderer.enabled= false;
+            this.spriteRenderer.enabled= false;
             // A boss facing left mirrors the death sequence so it matches the facing.
             if (!(transform.localScale.x >= 0)) {
 				float xScale= transform.Find("DeathSequence").localScale.x * -1;

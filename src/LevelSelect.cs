@@ -52,15 +52,15 @@ public class LevelSelect : MonoBehaviour
     public virtual int getLevelNumber (string levelName)
     {
         if (levelName.StartsWith("Level")) {
-            return int.Parse(levelName.Replace("Level", (string) null));
+            return int.Parse(levelName.Replace("Level", ""));
         }
         if (levelName.StartsWith("JetPack")) {
             // Each group of four holds two levels, a jet pack stage at 4n-2 and a boss at 4n, so
             // JetPack2 is 6 and Bossman2 is 8.
-            return int.Parse(levelName.Replace("JetPack", (string) null)) * 4 - 2;
+            return int.Parse(levelName.Replace("JetPack", "")) * 4 - 2;
         }
         if (levelName.StartsWith("Bossman")) {
-            return int.Parse(levelName.Replace("Bossman", (string) null)) * 4;
+            return int.Parse(levelName.Replace("Bossman", "")) * 4;
         }
         // Unknown names give 0, which places the view half a level left of level 1.
         return 0;

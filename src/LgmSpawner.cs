@@ -24,17 +24,17 @@ public class LgmSpawner : MonoBehaviour
         int i= 0;
         for (i = 0; i < spriteArray.Length; ++i) {
             // Sprites are keyed by name; Hashtable.Add throws on a duplicate name.
-            spriteTable.Add(((UnityEngine.Object) spriteArray[i]).name, spriteArray[i]);
+            spriteTable.Add(spriteArray[i].name, spriteArray[i]);
         }
         // Initialize levelSpriteTable to store the sprites of the special LGMs that come from the closet
         Sprite[] levelSpriteArray= ((Sprite[]) (levelSprites));
         int j= 0;
         for (j = 0; j < levelSpriteArray.Length; ++j) {
-            levelSpriteTable.Add(((UnityEngine.Object) levelSpriteArray[j]).name, levelSpriteArray[j]);
+            levelSpriteTable.Add(levelSpriteArray[j].name, levelSpriteArray[j]);
         }
         // The first LGM appears 2 seconds after Start.
         Invoke("respawn", 2f);
-        LevelSettings gamePlay= (LevelSettings) GameObject.Find("GamePlay").GetComponent(typeof(LevelSettings)) as LevelSettings;
+        LevelSettings gamePlay= (LevelSettings) GameObject.Find("GamePlay").GetComponent(typeof(LevelSettings));
         this.lgmHits= gamePlay.lgmHits;
         this.lgmBackSlideSpeed= gamePlay.lgmBackSlideSpeed;
     }
@@ -47,29 +47,29 @@ public class LgmSpawner : MonoBehaviour
     {
         GameObject newLGM= (GameObject) GameObject.Instantiate(lgm, gameObject.transform.position, Quaternion.identity);
         //If LGM sprites are replaced by the Level specific ones ("levelSprites")
-        if (((Array) levelSprites).Length > 0) {
-            Sprite[] sprites1= (((LGM) newLGM.GetComponent(typeof(LGM))) as LGM).sprites;
+        if (levelSprites.Length > 0) {
+            Sprite[] sprites1= ((LGM) newLGM.GetComponent(typeof(LGM))).sprites;
             int i1= 0;
             for (i1 = 0; i1 < sprites1.Length; ++i1) {
                 // Each sprite is swapped for the level sprite of the same name, so levelSprites
                 // must contain every name used by the prefab; a missing name yields null.
-                sprites1[i1]= ((Sprite) (levelSpriteTable[((UnityEngine.Object) sprites1[i1]).name]));
+                sprites1[i1]= (Sprite) levelSpriteTable[sprites1[i1].name];
             }
         }
         //If "isInverse" is true, the LGM animations switch to a Burning LGM, and burn it in 2 seconds
         if (isInverse) {
-            Sprite[] sprites= (((LGM) newLGM.GetComponent(typeof(LGM))) as LGM).sprites;
+            Sprite[] sprites= ((LGM) newLGM.GetComponent(typeof(LGM))).sprites;
             int i= 0;
             for (i = 0; i < sprites.Length; ++i) {
                 // The prefab sprite array is changed directly; whether this touches only the new
                 // LGM depends on Unity copying arrays on instantiate.
-                sprites[i]= ((Sprite) (spriteTable[((UnityEngine.Object) sprites[i]).name]));
+                sprites[i]= (Sprite) spriteTable[sprites[i].name];
             }
-            (((LGM) newLGM.GetComponent(typeof(LGM))) as LGM).isNuked= true;
+            ((LGM) newLGM.GetComponent(typeof(LGM))).isNuked= true;
         }
         //Pass LGM hits & LGM backslide speed configured on the Level settings
-        (((LGM) newLGM.GetComponent(typeof(LGM))) as LGM).hits= this.lgmHits;
-        (((LGM) newLGM.GetComponent(typeof(LGM))) as LGM).backSlideSpeed= this.lgmBackSlideSpeed;
+        ((LGM) newLGM.GetComponent(typeof(LGM))).hits= this.lgmHits;
+        ((LGM) newLGM.GetComponent(typeof(LGM))).backSlideSpeed= this.lgmBackSlideSpeed;
         newLGM.transform.parent= transform;
         newLGM.SetActive(true);
         if (isInverse) {

@@ -39,7 +39,7 @@ public class Score : MonoBehaviour
         // Assign 'High' if hiscore, and update position
         if (isHigh)
         {
-            GameObject high = (GameObject)transform.Find("Hi").gameObject;
+            GameObject high = transform.Find("Hi").gameObject;
             high.transform.position = scorePosition;
             // Digits start after the "Hi" sprite's width scaled by this object's x scale, plus the
             // same 0.1 gap used at the screen edge.

@@ -9,7 +9,7 @@ public class Wave : MonoBehaviour
 
     public virtual void Start()
     {
-        animator_ = (Animator)(GetComponent(typeof(Animator)));
+        animator_ = (Animator)GetComponent(typeof(Animator));
         // The delay is in seconds and staggers when each wave starts; the method name is passed as
         // a string, so renaming startAnimation breaks the call.
         Invoke("startAnimation", animationOffest);
