@@ -123,8 +123,7 @@ public class Bonus : MonoBehaviour
 			
 			if(bonusType == 4) //flood
 			{
-				GameObject flooding;
-				flooding = (GameObject)Object.Instantiate(flood, flood.transform.position, Quaternion.identity);
+				Object.Instantiate(flood, flood.transform.position, Quaternion.identity);
 				// The flood icon runs for nine seconds while the flood prefab governs its own
 				// duration.
 				showIcon(9);

@@ -28,19 +28,15 @@ public class BonusSpawner : MonoBehaviour {
 	
 	private void spawnBonus()
 	{	
-		GameObject _bonus; 
+		GameObject newBonus = (GameObject) GameObject.Instantiate(bonus, this.gameObject.transform.position, Quaternion.identity );
+		(newBonus.GetComponent(typeof(Bonus)) as Bonus).tentacle = Random.Range(1,5);
 		
-		_bonus = (GameObject) GameObject.Instantiate(bonus, this.gameObject.transform.position, Quaternion.identity );
-		(_bonus.GetComponent(typeof(Bonus)) as Bonus).tentacle = Random.Range(1,5);
-		
-		GameObject _icon; 
-		
-		_icon = (GameObject) GameObject.Instantiate(icon, this.gameObject.transform.position, Quaternion.identity);
+		GameObject newIcon = (GameObject) GameObject.Instantiate(icon, this.gameObject.transform.position, Quaternion.identity);
 		// Parenting under the holder keeps active icons grouped in one place.
-		_icon.transform.parent = iconHolder;
+		newIcon.transform.parent = iconHolder;
 		
-		(_bonus.GetComponent(typeof(Bonus)) as Bonus).icon = _icon;
-		_bonus.SetActive(true);
+		(newBonus.GetComponent(typeof(Bonus)) as Bonus).icon = newIcon;
+		newBonus.SetActive(true);
 	}
 	
 }

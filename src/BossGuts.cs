@@ -13,15 +13,13 @@ public class BossGuts : MonoBehaviour {
 		// Growth stops once the x scale passes maxSizeX, so it may overshoot by one frame's step.
 		if(transform.localScale.x <= maxSizeX)
 		{
-			float xScale = transform.localScale.x + growSpeed * Time.deltaTime;
 			Vector3 scale = transform.localScale;
-			scale.x = xScale;
+			scale.x += growSpeed * Time.deltaTime;
 			transform.localScale = scale;
 			
 			// The y scale grows at the same rate as x, keeping the guts' proportions.
-			float yScale = transform.localScale.y + growSpeed * Time.deltaTime * 1;
 			scale = transform.localScale;
-			scale.y = yScale;
+			scale.y += growSpeed * Time.deltaTime;
 			transform.localScale = scale;
 		}
 	}

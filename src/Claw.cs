@@ -122,9 +122,8 @@ public class Claw : MonoBehaviour
 	
 	public virtual void moveTentacle()
 	{
-		float yScale = transform.parent.localScale.y + growSpeed * Time.deltaTime;
 		Vector3 scale = transform.parent.localScale;
-		scale.y = yScale;
+		scale.y += growSpeed * Time.deltaTime;
 		transform.parent.localScale = scale;
 		
 		// Reaching the bottom reverses growth so the tentacle retracts.
@@ -151,9 +150,8 @@ public class Claw : MonoBehaviour
 		// for the next tap.
 		if(transform.parent.localScale.y <= originalTentacleScale && growSpeed < 0)
 		{
-			yScale = originalTentacleScale;
 			scale = transform.parent.localScale;
-			scale.y = yScale;
+			scale.y = originalTentacleScale;
 			transform.parent.localScale = scale;
 		
 			multiClaw.isMultiClawTouch = false;
@@ -323,19 +321,16 @@ public class Claw : MonoBehaviour
 				rodent.gameObject.transform.parent = this.transform;
 				rodent.gameObject.transform.localPosition = this.transform.localPosition;
 				
-				float yPos = rodent.gameObject.transform.localPosition.y + 1.5f;
 				Vector3 pos = rodent.gameObject.transform.localPosition;
-				pos.y = yPos;
+				pos.y += 1.5f;
 				rodent.gameObject.transform.localPosition = pos;
 				
-				float zPos = rodent.gameObject.transform.localPosition.z + 1;
 				pos = rodent.gameObject.transform.localPosition;
-				pos.z = zPos;
+				pos.z += 1;
 				rodent.gameObject.transform.localPosition = pos;
 		
-				float xScale = .5f;
 				Vector3 scale = rodent.gameObject.transform.localScale;
-				scale.x = xScale;
+				scale.x = .5f;
 				rodent.gameObject.transform.localScale = scale;
 				
 				rodent.Eaten();

@@ -29,14 +29,12 @@ public class Congrats : MonoBehaviour {
 		
 		if(!this.renderer.enabled) return;
 		
-		float xScale = this.transform.localScale.x - Time.deltaTime * scaleSize;
 		Vector3 scale = this.transform.localScale;
-		scale.x = xScale;
+		scale.x -= Time.deltaTime * scaleSize;
 		this.transform.localScale = scale;
 		
-		float yScale = this.transform.localScale.y - Time.deltaTime * scaleSize;
 		scale = this.transform.localScale;
-		scale.y = yScale;
+		scale.y -= Time.deltaTime * scaleSize;
 		this.transform.localScale = scale;
 		
 		// Decays the scale speed toward zero from either sign, so the pulse slows each swing.
@@ -47,18 +45,16 @@ public class Congrats : MonoBehaviour {
 		if(this.transform.localScale.x > maxXScale)
 		{
 			scaleSize *= -1;
-			xScale = maxXScale;
 			scale = this.transform.localScale;
-			scale.x = xScale;
+			scale.x = maxXScale;
 			this.transform.localScale = scale;
 		}
 		
 		if(this.transform.localScale.x < minXScale)
 		{
 			scaleSize *= -1;
-			xScale = minXScale;
 			scale = this.transform.localScale;
-			scale.x = xScale;
+			scale.x = minXScale;
 			this.transform.localScale = scale;
 		}
 	

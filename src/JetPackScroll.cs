@@ -39,11 +39,10 @@ public class JetPackScroll : MonoBehaviour
     public virtual void spawnNewStalactite (GameObject stalactite)
     {
         GameObject newStalactite= (GameObject) GameObject.Instantiate(stalactite, stalactite.transform.position, Quaternion.identity);
-        int z= 1;
 		Quaternion rotation= newStalactite.transform.rotation;
 		// This writes the raw quaternion z component, not an angle in degrees; the quaternion is
 		// not renormalised here.
-		rotation.z= z;
+		rotation.z= 1;
 		newStalactite.transform.rotation= rotation;
         // Parenting to Floor makes new stalactites move with the scrolling floor.
         newStalactite.transform.parent= floor;

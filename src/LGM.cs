@@ -217,9 +217,8 @@ public class LGM : MonoBehaviour
         }
 		gameObject.rigidbody2D.gravityScale= 0;
         moveSpeed= this.originalMoveSpeed;
-        float yPosition= this.originalYPos;
         Vector3 position = transform.position;
-		position.y= yPosition;
+		position.y= this.originalYPos;
 		transform.position= position;
 		// Clears the velocity left by the hit force so the restored height holds.
 		rigidbody2D.velocity= Vector2.zero;

@@ -71,9 +71,8 @@ public class LGMBoss : MonoBehaviour
     {
         // Flipping the x scale mirrors the sprite to face the new direction.
         moveSpeed *= -1;
-        float xScale = transform.localScale.x * -1;
         Vector3 localScale = transform.localScale;
-		localScale.x= xScale;
+		localScale.x *= -1;
 		transform.localScale= localScale;
     }
 
@@ -110,9 +109,8 @@ public class LGMBoss : MonoBehaviour
             this.spriteRenderer.enabled= false;
             // A boss facing left mirrors the death sequence so it matches the facing.
             if (!(transform.localScale.x >= 0)) {
-				float xScale= transform.Find("DeathSequence").localScale.x * -1;
 				Vector3 localScale= transform.Find("DeathSequence").localScale;
-                localScale.x= xScale;
+                localScale.x *= -1;
 				transform.Find("DeathSequence").localScale= localScale;
             }
             transform.Find("DeathSequence").gameObject.SetActive(true);

@@ -12,9 +12,8 @@ public class LgmBurn : MonoBehaviour
         // The parent must carry a SpriteRenderer; it is made invisible and destroyed two seconds
         // later.
         SpriteRenderer renderer_= transform.parent.GetComponent(typeof(Renderer)) as SpriteRenderer;
-        int opacity= 0;
         Color color = renderer_.color;
-		color.a= opacity;
+		color.a= 0;
 		renderer_.color= color;
         GameObject.Destroy(transform.parent.gameObject, 2f);
     }

@@ -20,17 +20,13 @@ public class LgmSpawner : MonoBehaviour
     public virtual void Start ()
     {
         // Initialize spriteTable containing all the default LGMs animations
-        Sprite[] spriteArray= ((Sprite[]) (sprites));
-        int i= 0;
-        for (i = 0; i < spriteArray.Length; ++i) {
+        for (int i = 0; i < sprites.Length; ++i) {
             // Sprites are keyed by name; Hashtable.Add throws on a duplicate name.
-            spriteTable.Add(spriteArray[i].name, spriteArray[i]);
+            spriteTable.Add(sprites[i].name, sprites[i]);
         }
         // Initialize levelSpriteTable to store the sprites of the special LGMs that come from the closet
-        Sprite[] levelSpriteArray= ((Sprite[]) (levelSprites));
-        int j= 0;
-        for (j = 0; j < levelSpriteArray.Length; ++j) {
-            levelSpriteTable.Add(levelSpriteArray[j].name, levelSpriteArray[j]);
+        for (int j = 0; j < levelSprites.Length; ++j) {
+            levelSpriteTable.Add(levelSprites[j].name, levelSprites[j]);
         }
         // The first LGM appears 2 seconds after Start.
         Invoke("respawn", 2f);
@@ -48,22 +44,20 @@ public class LgmSpawner : MonoBehaviour
         GameObject newLGM= (GameObject) GameObject.Instantiate(lgm, gameObject.transform.position, Quaternion.identity);
         //If LGM sprites are replaced by the Level specific ones ("levelSprites")
         if (levelSprites.Length > 0) {
-            Sprite[] sprites1= ((LGM) newLGM.GetComponent(typeof(LGM))).sprites;
-            int i1= 0;
-            for (i1 = 0; i1 < sprites1.Length; ++i1) {
+            Sprite[] lgmSprites= ((LGM) newLGM.GetComponent(typeof(LGM))).sprites;
+            for (int i = 0; i < lgmSprites.Length; ++i) {
                 // Each sprite is swapped for the level sprite of the same name, so levelSprites
                 // must contain every name used by the prefab; a missing name yields null.
-                sprites1[i1]= (Sprite) levelSpriteTable[sprites1[i1].name];
+                lgmSprites[i]= (Sprite) levelSpriteTable[lgmSprites[i].name];
             }
         }
         //If "isInverse" is true, the LGM animations switch to a Burning LGM, and burn it in 2 seconds
         if (isInverse) {
-            Sprite[] sprites= ((LGM) newLGM.GetComponent(typeof(LGM))).sprites;
-            int i= 0;
-            for (i = 0; i < sprites.Length; ++i) {
+            Sprite[] lgmSprites= ((LGM) newLGM.GetComponent(typeof(LGM))).sprites;
+            for (int i = 0; i < lgmSprites.Length; ++i) {
                 // The prefab sprite array is changed directly; whether this touches only the new
                 // LGM depends on Unity copying arrays on instantiate.
-                sprites[i]= (Sprite) spriteTable[sprites[i].name];
+                lgmSprites[i]= (Sprite) spriteTable[lgmSprites[i].name];
             }
             ((LGM) newLGM.GetComponent(typeof(LGM))).isNuked= true;
         }

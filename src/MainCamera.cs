@@ -55,9 +55,8 @@ public class MainCamera : MonoBehaviour
     {
         // Restores the saved height so the shake leaves no offset.
         isEarthQuake= false;
-        float yPosition= this.originalCameraY;
         Vector3 position = transform.position;
-		position.y= yPosition;
+		position.y= this.originalCameraY;
 		transform.position= position;
     }
 }

@@ -31,9 +31,7 @@ public class MenuSelect : MonoBehaviour {
 		if (this.gameObject.name == "MuteButton") {
 			if (Application.loadedLevelName == "LevelSelect") {
 
-				string levelReached;
-
-				levelReached = PlayerPrefs.GetString ("LevelReached") ;
+				string levelReached = PlayerPrefs.GetString ("LevelReached") ;
 
 				// On a fresh save or at Level1 the level picker is assumed absent, so up and left
 				// from mute jump straight to the Start item.

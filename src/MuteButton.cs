@@ -43,13 +43,12 @@ public class MuteButton : MonoBehaviour {
 
 
 	public bool fireButton() {
-		MenuSelect menuSelect ;
-		menuSelect = GetComponent(typeof(MenuSelect)) as MenuSelect ;
+		MenuSelect menuSelect = GetComponent(typeof(MenuSelect)) as MenuSelect ;
 		if (menuSelect == null) return false ;
 
 		// Fire keys only count while the MenuSelect on this button is highlighted.
 		if (menuSelect != null && (!menuSelect.isSelected)) return false  ;
-		return Input.GetKeyDown (KeyCode.Space) ||  Input.GetKeyDown (KeyCode.LeftControl) ||  Input.GetKeyDown (KeyCode.Return) || Input.GetKeyDown(Globals.XButton); ;
+		return Input.GetKeyDown (KeyCode.Space) ||  Input.GetKeyDown (KeyCode.LeftControl) ||  Input.GetKeyDown (KeyCode.Return) || Input.GetKeyDown(Globals.XButton) ;
 	}
 
 	public void checkTouch () {

@@ -69,8 +69,7 @@ public class PauseButton : MonoBehaviour {
 		if (GameObject.Find("GameOverOverlay") != null) return ;
 		overlay.active = true ;
 
-		Paused paused ;
-		paused = overlay.GetComponentInChildren (typeof(Paused)) as Paused ;
+		Paused paused = overlay.GetComponentInChildren (typeof(Paused)) as Paused ;
 		// Paused.Start is called by hand so its start time and references are reset on every
 		// pause.
 		paused.Start () ;
