@@ -7,7 +7,7 @@ public class Bonus : MonoBehaviour
 	public GameObject icon;
 	
 	public GameObject flood;
-	private Camera camera_;
+	private Camera mainCamera;
 	private bool isHit;
 	private MultiClaw multiClaw;
 	private Flames flames;
@@ -29,7 +29,7 @@ public class Bonus : MonoBehaviour
 		// A positive test type overrides the random pick so one bonus can be forced for testing.
 		if(testBonusType > 0) bonusType = testBonusType;
 		
-		camera_ = GameObject.Find("Main Camera").camera;
+		mainCamera = GameObject.Find("Main Camera").camera;
 		multiClaw = (MultiClaw)GameObject.Find("Tentacles").GetComponent(typeof(MultiClaw));
 		flames = (Flames)GameObject.Find("Tentacles").GetComponent(typeof(Flames));
 		lgmSpawner = (LgmSpawner)GameObject.Find("LGMSpawner").GetComponent(typeof(LgmSpawner));
@@ -79,7 +79,7 @@ public class Bonus : MonoBehaviour
 			if(bonusType == 3) //berserk
 			{
 				float duration = 3;
-				(camera_.GetComponent(typeof(MainCamera)) as MainCamera).StartEarthQuake(duration); 
+				(mainCamera.GetComponent(typeof(MainCamera)) as MainCamera).StartEarthQuake(duration); 
 			}
 			
 			if(bonusType == 5) //multiclaw
@@ -139,7 +139,7 @@ public class Bonus : MonoBehaviour
 			if(bonusType == 9) //upside down
 			{
 				float duration = 10;
-				(camera_.GetComponent(typeof(Inverse)) as Inverse).Invert();
+				(mainCamera.GetComponent(typeof(Inverse)) as Inverse).Invert();
 				showIcon(duration);
 			}
 			

@@ -69,23 +69,23 @@ public class Inverse : MonoBehaviour {
 	public void InvertFromGameObject(GameObject targetGameObject,Hashtable spriteTable, bool isNuke) {
 
 		// The true argument takes inactive children too, so hidden eggs are swapped as well.
-		var sprites = targetGameObject.GetComponentsInChildren(typeof(SpriteRenderer),true);
+		var spriteRenderers = targetGameObject.GetComponentsInChildren(typeof(SpriteRenderer),true);
 			
-		foreach (SpriteRenderer sprite in sprites) {
-			if (spriteTable.ContainsKey(sprite.name))  {
-				sprite.sprite = (Sprite) spriteTable[sprite.name];
+		foreach (SpriteRenderer spriteRenderer in spriteRenderers) {
+			if (spriteTable.ContainsKey(spriteRenderer.name))  {
+				spriteRenderer.sprite = (Sprite) spriteTable[spriteRenderer.name];
 			}
 
 			// Also matches names with one extra trailing character, so Egg3 picks up the sprite
 			// named Egg; the name must have at least one character.
-			if (spriteTable.ContainsKey(sprite.name.Substring(0,sprite.name.Length-1)))  {
-				sprite.sprite = (Sprite) spriteTable[sprite.name.Substring(0,sprite.name.Length-1)];
+			if (spriteTable.ContainsKey(spriteRenderer.name.Substring(0,spriteRenderer.name.Length-1)))  {
+				spriteRenderer.sprite = (Sprite) spriteTable[spriteRenderer.name.Substring(0,spriteRenderer.name.Length-1)];
 			}
 
 			// Egg10 has two digits after Egg, so the one-character trim misses it and it gets its
 			// own case.
-			if (sprite.name == "Egg10") {
-				sprite.sprite = (Sprite) spriteTable["Egg"];
+			if (spriteRenderer.name == "Egg10") {
+				spriteRenderer.sprite = (Sprite) spriteTable["Egg"];
 			}
 
 		}

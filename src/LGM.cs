@@ -19,7 +19,7 @@ public class LGM : MonoBehaviour
 
     private SpriteRenderer spriteRenderer;
     private bool hasEgg= false;
-    private Camera camera_;
+    private Camera mainCamera;
     private float rightScreenLimit= 10f;
     private bool isJumping= false;
     private float jumpForce= 200f;
@@ -36,7 +36,7 @@ public class LGM : MonoBehaviour
 	public virtual void Start ()
     {
         this.spriteRenderer = transform.renderer as SpriteRenderer;
-        this.camera_= GameObject.Find("Main Camera").camera;
+        this.mainCamera= GameObject.Find("Main Camera").camera;
         //LGM coors start at -10 (outside left of the screen)
         int xStart= -10;
         Vector3 startPosition= transform.position;
@@ -87,7 +87,7 @@ public class LGM : MonoBehaviour
         }
         // During an earthquake, on-screen LGMs jump once; those left of the screen edge keep no
         // jump.
-        if (((MainCamera) this.camera_.GetComponent(typeof(MainCamera))).isEarthQuake) {
+        if (((MainCamera) this.mainCamera.GetComponent(typeof(MainCamera))).isEarthQuake) {
             // Jumps while still on screen during the earthquake
             if (transform.position.x> screenBottomLeft.x) {
                 if (!this.isJumping) {
@@ -115,7 +115,7 @@ public class LGM : MonoBehaviour
                 }
 			}
             // Horizontal movement pauses for the whole earthquake and for any jumping LGM.
-            if (((MainCamera) this.camera_.GetComponent(typeof(MainCamera))).isEarthQuake || this.isJumping) {
+            if (((MainCamera) this.mainCamera.GetComponent(typeof(MainCamera))).isEarthQuake || this.isJumping) {
                 return;
             }
             Vector3 position= transform.position;
@@ -212,7 +212,7 @@ public class LGM : MonoBehaviour
     public virtual void RecoverFromHit ()
     {
         //Revert back to regular speed if not offscreen to the left and still moving forwards
-        if (((MainCamera) this.camera_.GetComponent(typeof(MainCamera))).isEarthQuake || this.isJumping) {
+        if (((MainCamera) this.mainCamera.GetComponent(typeof(MainCamera))).isEarthQuake || this.isJumping) {
             return;
         }
 		gameObject.rigidbody2D.gravityScale= 0;

@@ -11,10 +11,10 @@ public class LgmBurn : MonoBehaviour
     {
         // The parent must carry a SpriteRenderer; it is made invisible and destroyed two seconds
         // later.
-        SpriteRenderer renderer_= transform.parent.GetComponent(typeof(Renderer)) as SpriteRenderer;
-        Color color = renderer_.color;
+        SpriteRenderer spriteRenderer= transform.parent.GetComponent(typeof(Renderer)) as SpriteRenderer;
+        Color color = spriteRenderer.color;
 		color.a= 0;
-		renderer_.color= color;
+		spriteRenderer.color= color;
         GameObject.Destroy(transform.parent.gameObject, 2f);
     }
 

@@ -41,13 +41,13 @@ public class PauseButton : MonoBehaviour {
 
 				// Alpha is the current value plus total elapsed pause time times 0.2, so the fade
 				// accelerates: after 2 s it adds 0.4 per frame.
-				float temp = overlaySpriteRenderer.color.a + deltaPlayTime * 0.2f ;
+				float alpha = overlaySpriteRenderer.color.a + deltaPlayTime * 0.2f ;
 
 				overlaySpriteRenderer.color = new Color (
 				  overlaySpriteRenderer.color.r,
 					overlaySpriteRenderer.color.g,
 					overlaySpriteRenderer.color.b,
-					temp) ;
+					alpha) ;
 			}
 		}
 	}

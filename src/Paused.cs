@@ -69,13 +69,13 @@ public class Paused : MonoBehaviour {
 			if (overlaySpriteRenderer.color.a > 0) {
 				float deltaPlayTime = Time.realtimeSinceStartup - unPausedTime ;
 
-				float temp = overlaySpriteRenderer.color.a - deltaPlayTime * 0.2f ;
+				float alpha = overlaySpriteRenderer.color.a - deltaPlayTime * 0.2f ;
 			
 				overlaySpriteRenderer.color = new Color (
 					overlaySpriteRenderer.color.r,
 					overlaySpriteRenderer.color.g,
 					overlaySpriteRenderer.color.b,
-					temp) ;
+					alpha) ;
 			}
 		}
 	}

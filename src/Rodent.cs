@@ -13,7 +13,7 @@ public class Rodent : MonoBehaviour {
 	public bool isEaten = false ;
 
 	private SpriteRenderer spriteRenderer ;
-	private Camera camera_ ;
+	private Camera mainCamera ;
 
 	private float leftScreenLimit = -15 ;
 	private float rightScreenLimit = 10 ;
@@ -36,7 +36,7 @@ public class Rodent : MonoBehaviour {
 
 		spriteRenderer = renderer as SpriteRenderer ;
 
-		camera_ = GameObject.Find ("Main Camera").camera ;
+		mainCamera = GameObject.Find ("Main Camera").camera ;
 		eggPile = (EggPile)GameObject.Find ("EggPile").GetComponent (typeof(EggPile)) ;
 		Vector3 position = transform.position ;
 		// Every creature starts at x = 10 whatever the spawner position.
@@ -71,7 +71,7 @@ public class Rodent : MonoBehaviour {
 	public new void move () {
 		if (isBurning) return ;
 
-		if (((MainCamera)camera_.GetComponent (typeof(MainCamera))).isEarthQuake) {
+		if (((MainCamera)mainCamera.GetComponent (typeof(MainCamera))).isEarthQuake) {
 			// During an earthquake only creatures left of the screen's right edge jump, and each
 			// jumps once.
 			if (transform.position.x < screenBottomRight.x) 
@@ -101,7 +101,7 @@ public class Rodent : MonoBehaviour {
 
 
 			// Jumping creatures never walk again; they remain until they fall out.
-			if (((MainCamera)camera_.GetComponent (typeof(MainCamera))).isEarthQuake || isJumping) return ;
+			if (((MainCamera)mainCamera.GetComponent (typeof(MainCamera))).isEarthQuake || isJumping) return ;
 
 			if (moveSpeed < 0) {
 				if (transform.localRotation.z != 0) { // hack to prevent unexplained R-L flipping

@@ -23,22 +23,22 @@ public class RodentSpawner : MonoBehaviour {
 		if (isInverse) return ;
 
 		GameObject rodent = rodents [Random.Range (0, rodents.Length)] ;
-		GameObject temp = (GameObject)Instantiate (rodent, this.gameObject.transform.position, Quaternion.identity) ;
+		GameObject newRodent = (GameObject)Instantiate (rodent, this.gameObject.transform.position, Quaternion.identity) ;
 
-		// so temp sprite is behind worm's water
-		if (temp.name.Contains("Worm")) {
-			Vector3 position = temp.transform.position ;
+		// so the sprite is behind worm's water
+		if (newRodent.name.Contains("Worm")) {
+			Vector3 position = newRodent.transform.position ;
 			position.y -= 0.35f ;
-			temp.transform.position = position ;
+			newRodent.transform.position = position ;
 		}
-		if (temp.name.Contains("Chicken")) {
-			Vector3 position = temp.transform.position ;
+		if (newRodent.name.Contains("Chicken")) {
+			Vector3 position = newRodent.transform.position ;
 			position.y += 0.1f ;
-			temp.transform.position = position ;
+			newRodent.transform.position = position ;
 		}
 
-		temp.transform.parent = this.transform ;
-		temp.SetActive (true) ;
+		newRodent.transform.parent = this.transform ;
+		newRodent.SetActive (true) ;
 		// Each spawn schedules the next, with a random delay between rodentMinTime and
 		// rodentMaxTime.
 		SetNextRespawn () ;

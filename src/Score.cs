@@ -11,7 +11,7 @@ public class Score : MonoBehaviour
 
     private float frameLength;
     private float timeCounter;
-    private int score_;
+    private int shownScore;
     private Vector3 scorePosition;
     private Vector3 digitPosition;
     private int digitIndex;
@@ -34,7 +34,7 @@ public class Score : MonoBehaviour
         scorePosition.z = -9;
 
         // Set score or hiscore
-        score_ = isHigh ? Globals.hi : Globals.score;
+        shownScore = isHigh ? Globals.hi : Globals.score;
 
         // Assign 'High' if hiscore, and update position
         if (isHigh)
@@ -104,7 +104,7 @@ public class Score : MonoBehaviour
     public virtual void Update()
     {
         // Set score or hiscore
-        int score_target = isHigh ? Globals.hi : Globals.score;
+        int targetScore = isHigh ? Globals.hi : Globals.score;
 
         // Check time
         timeCounter += Time.deltaTime;
@@ -121,10 +121,10 @@ public class Score : MonoBehaviour
             timeCounter = 0;
 
             // Increment score
-            if (score_target != score_)
+            if (targetScore != shownScore)
             {
-                if (score_target > score_) score_ += Math.Min(increment, score_target - score_);
-                if (score_target < score_) score_ -= Math.Min(increment, score_ - score_target);
+                if (targetScore > shownScore) shownScore += Math.Min(increment, targetScore - shownScore);
+                if (targetScore < shownScore) shownScore -= Math.Min(increment, shownScore - targetScore);
                 displayScore();
             }
         }
@@ -132,6 +132,6 @@ public class Score : MonoBehaviour
 
     public virtual void displayScore()
     {
-        writeScore(score_);
+        writeScore(shownScore);
     }
 }
