@@ -21,7 +21,7 @@ public class MenuSelect : MonoBehaviour {
 	private MenuSelect[] allMenuSelects ;
 
 	// Use this for initialization
-	new public void Start () {
+	public void Start () {
 
 		// FindObjectsOfTypeAll also returns inactive and non-scene instances, so the touch loop
 		// below resets every menu item, not only visible ones.
@@ -47,7 +47,7 @@ public class MenuSelect : MonoBehaviour {
 	}
 	
 	// Update is called once per frame
-	new public void Update () {
+	public void Update () {
 		// Items are matched by GameObject name, so two items sharing a name would both become
 		// selected on one touch.
 		if (isTouch()) {

@@ -7,12 +7,12 @@ public class MultiClaw : MonoBehaviour {
 	public bool isMultiClawTouch ;
 
 	// Use this for initialization
-	new public void Start () {
+	public void Start () {
 	
 	}
 	
 	// Update is called once per frame
-	new public void Update () {
+	public void Update () {
 	
 	}
 

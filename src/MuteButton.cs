@@ -13,7 +13,7 @@ public class MuteButton : MonoBehaviour {
 	private SpriteRenderer spriteRenderer ;
 
 	// Use this for initialization
-	new public void Start () {
+	public void Start () {
 		// Anchors the button to the bottom-right screen corner, nudged 0.1 units inward; z of -9
 		// keeps it in front of the scene.
 		buttonPosition =  Camera.main.ScreenToWorldPoint(new Vector3(Screen.width,0,0)) ;
@@ -32,7 +32,7 @@ public class MuteButton : MonoBehaviour {
 	}
 	
 	// Update is called once per frame
-	new public void Update () {
+	public void Update () {
 		if (buttonDisabled) return ;
 		checkTouch () ;
 		// The M key, triangle button and fire-on-selected all toggle; the 0.5 s disable in doMute

@@ -10,7 +10,7 @@ public class PauseButton : MonoBehaviour {
 	private SpriteRenderer overlaySpriteRenderer ;
 	private float pausedTime ;
 	// Use this for initialization
-	new public void Start () {
+	public void Start () {
 		overlaySpriteRenderer = overlay.renderer as SpriteRenderer ;
 		Color overlayColor = overlaySpriteRenderer.color ;
 		overlayColor.a = 0 ;
@@ -27,7 +27,7 @@ public class PauseButton : MonoBehaviour {
 	}
 	
 	// Update is called once per frame
-	new public void Update () {
+	public void Update () {
 
 		checkTouch () ; 
 		if (Input.GetKeyDown (KeyCode.P)) doPause () ;

@@ -16,7 +16,7 @@ public class Paused : MonoBehaviour {
 	private float maxXScale = 0.03f ;
 
 	// Use this for initialization
-	new public void Start () {
+	public void Start () {
 		Debug.Log ("Paused!!") ;
 		muteButton = GameObject.Find ("MuteButton") ;
 		muteButtonScript = muteButton.GetComponent(typeof(MuteButton)) as MuteButton ;
@@ -26,7 +26,7 @@ public class Paused : MonoBehaviour {
 	}
 	
 	// Update is called once per frame
-	new public void Update () {
+	public void Update () {
 		checkTouch () ; 
 		if (Input.GetKeyDown (KeyCode.P)) doUnPause () ;
 		if (Input.GetKeyDown (Globals.StartButton)) doUnPause () ;

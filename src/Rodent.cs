@@ -29,7 +29,7 @@ public class Rodent : MonoBehaviour {
 	private EggPile eggPile ;
 	
 	// Use this for initialization
-	new public void Start () {
+	public void Start () {
 
 		// Each spawn sets the shared Squeak pitch to the normal pitch plus up to 0.3 either way.
 		GameObject.Find ("Squeak").audio.pitch = 1 + Random.Range (-0.3f, 0.3f) ;
@@ -49,7 +49,7 @@ public class Rodent : MonoBehaviour {
 	}
 	
 	// Update is called once per frame
-	new public void Update () {
+	public void Update () {
 		animate () ;
 		move () ;
 
@@ -68,7 +68,7 @@ public class Rodent : MonoBehaviour {
 		}
 	}
 
-	public new void move () {
+	public void move () {
 		if (isBurning) return ;
 
 		if (((MainCamera)mainCamera.GetComponent (typeof(MainCamera))).isEarthQuake) {

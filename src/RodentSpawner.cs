@@ -7,12 +7,12 @@ public class RodentSpawner : MonoBehaviour {
 	public bool isInverse = false ;
 
 	// Use this for initialization
-	new public void Start () {
+	public void Start () {
 		SetNextRespawn () ;
 	}
 	
 	// Update is called once per frame
-	new public void Update () {
+	public void Update () {
 
 	}
 

@@ -7,7 +7,7 @@ public class ScenerySelect : MonoBehaviour {
 
 	}
 	// Use this for initialization
-	new public void Start () {
+	public void Start () {
 		// Theme 1 is the default active scenery, so nothing needs swapping.
 		if (Globals.themeIndex == 1) return ;
 
@@ -17,7 +17,7 @@ public class ScenerySelect : MonoBehaviour {
 	}
 	
 	// Update is called once per frame
-	new public void Update () {
+	public void Update () {
 
 	
 	}
