@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /**
 * Scrolls an infinite repeating tile sprite repeating only on the X-axis

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using UnityScript.Lang;
 
 /**
  * Parses the Level settings from the GamePlay object, that function during game play.
@@ -15,9 +14,6 @@ public class LevelSettings : MonoBehaviour
     public int themeIndex;
     public int maxBonuses;
     public int testBonusType;
-    public LevelSettings ()
-    {
-    }
 
     public virtual void Start ()
     {

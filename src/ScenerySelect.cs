@@ -3,9 +3,6 @@ using UnityEngine;
 [System.Serializable]
 public class ScenerySelect : MonoBehaviour {
 
-	public ScenerySelect() {
-
-	}
 	// Use this for initialization
 	public void Start () {
 		// Theme 1 is the default active scenery, so nothing needs swapping.
