@@ -4,8 +4,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test a job of the game, through the example's scenes.</summary>
-public class JobTests
+/// <summary>One short test for each thing the game does, played through the example's scenes.</summary>
+public class GameplayTests
 {
 	[Fact]
 	public void TitleButtonsLoadTheirScenesByKeyOrTouch()
