@@ -38,9 +38,8 @@ public class LGM : MonoBehaviour
         this.spriteRenderer = transform.renderer as SpriteRenderer;
         this.mainCamera= GameObject.Find("Main Camera").camera;
         //LGM coors start at -10 (outside left of the screen)
-        int xStart= -10;
         Vector3 startPosition= transform.position;
-        startPosition.x= xStart;
+        startPosition.x= -10;
         transform.position= startPosition;
         moveSpeed = UnityEngine.Random.Range(Globals.lgmMinSpeed, Globals.lgmMaxSpeed);
         //If it's a nuked LGM, it goes slower
@@ -138,9 +137,8 @@ public class LGM : MonoBehaviour
             //Move the LGM & Egg it is holding at a faster speed
             moveSpeed= 12f;
             //Tilt the LGM a bit
-            float zRotation= 0.4f;
             Quaternion localRotation = transform.localRotation;
-			localRotation.z= zRotation;
+			localRotation.z= 0.4f;
 			transform.localRotation= localRotation;
             audio.Play();
             //Add the LGM points to the score

@@ -31,9 +31,8 @@ public class LGMBoss : MonoBehaviour
         }
         this.spriteRenderer = transform.renderer as SpriteRenderer;
         //LGM coors start at -10 (outside left of the screen)
-        int xStart= -10;
         Vector3 startPosition= transform.position;
-        startPosition.x= xStart;
+        startPosition.x= -10;
         transform.position= startPosition;
         moveSpeed = 10;
         // maxTurns counts the children of TurnColliders; their names must run Turn1 to TurnN.
